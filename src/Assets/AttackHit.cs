@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class AttackHit : MonoBehaviour {
+    public float dame;
+    private BootController myPC;
+    public GameObject effect;
+	// Use this for initialization
+	void Awake () {
+        myPC = GetComponentInParent<BootController>();
+    }
+    
+    // Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        
+	}
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            Instantiate(effect, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+            Destroy(this.gameObject);
+            other.gameObject.GetComponent<SetHPPlayer>().AddDame(dame);
+        }
+    }
+
+    private void OnCollisionEnter2D(Collision2D col)
+    {
+        if (col.gameObject.CompareTag("Player"))
+        {
+            Instantiate(effect, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+            col.gameObject.GetComponent<SetHPPlayer>().AddDame(dame);
+        }
+    }
+
+}

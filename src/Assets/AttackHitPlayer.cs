@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class AttackHitPlayer : MonoBehaviour {
+    public float dame;
+    private PlayerController myPC;
+    public GameObject effect;
+	// Use this for initialization
+	void Awake () {
+        myPC = GetComponentInParent<PlayerController>();
+    }
+    
+    // Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        
+	}
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.gameObject.tag == "Finish")
+        {
+            Instantiate(effect, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+           
+            other.gameObject.GetComponent<SetHp>().AddDame(dame);
+        }
+    }
+
+    private void OnCollisionEnter2D(Collision2D col)
+    {
+        if (col.gameObject.CompareTag("Finish"))
+        {
+            Instantiate(effect, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+            col.gameObject.GetComponent<SetHp>().AddDame(dame);
+        }
+    }
+
+}
