@@ -46,7 +46,7 @@ namespace UnityEngine
             foreach (var o in live)
                 foreach (var c in o.components.ToList())
                     if (c.started) Send(c, "Update");
-            Physics(live.Where(o => o.activeSelf && !o.destroyed).ToList());
+            Physics(objects.Where(o => o.activeSelf).ToList());
             time += Time.deltaTime;
             foreach (var d in doomed.Where(d => d.due <= time + 0.001f).ToList())
             {
