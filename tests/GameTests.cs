@@ -157,7 +157,9 @@ public class GameTests
     [Fact]
     public void CameraFollowsAndShowsMap2()
     {
-        Play("50 Horizontal=1", "50");
+        Play("1");
+        Assert.Equal(-7, level.camera.transform.position.x);
+        Play("50 Horizontal=1", "49");
         Assert.InRange(level.camera.transform.position.x, -3.5f, -3f);
         Play("145 Horizontal=1");
         Assert.Contains("Camera (20.00, 1.20, -10.00)", Seen(level.camera));
