@@ -62,6 +62,8 @@ namespace UnityEngine
         static void Physics(List<GameObject> live)
         {
             var boxes = live.SelectMany(o => o.components.OfType<BoxCollider2D>()).ToList();
+            var onBodies = boxes.Where(b => b.GetComponent<Rigidbody2D>() != null).ToHashSet();
+            var solid = boxes.Where(g => !g.isTrigger && !onBodies.Contains(g)).ToList();
             foreach (var body in live.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null))
             {
                 var t = body.transform;
@@ -71,7 +73,7 @@ namespace UnityEngine
                 t.position.y += body.velocity.y * Time.deltaTime;
                 var own = body.GetComponent<BoxCollider2D>();
                 if (own == null || body.velocity.y > 0) continue;
-                foreach (var g in boxes.Where(g => !g.isTrigger && g.GetComponent<Rigidbody2D>() == null))
+                foreach (var g in solid)
                 {
                     float top = g.transform.position.y + g.size.y / 2, half = own.size.y / 2;
                     if (Math.Abs(t.position.x - g.transform.position.x) < (own.size.x + g.size.x) / 2
@@ -88,7 +90,7 @@ namespace UnityEngine
                 {
                     var a = boxes[i];
                     var b = boxes[j];
-                    if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null || !Touch(a, b)) continue;
+                    if (!onBodies.Contains(a) && !onBodies.Contains(b) || !Touch(a, b)) continue;
                     now.Add((a, b));
                     if (contacts.Contains((a, b))) continue;
                     if (a.isTrigger || b.isTrigger)
