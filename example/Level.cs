@@ -79,6 +79,7 @@ public class Level
         var enemy = Box(name, "Finish", x, 0.5f, 1, 1, false);
         enemy.AddComponent<Animator>();
         enemy.AddComponent<Rigidbody2D>();
+        enemy.AddComponent<SpriteRenderer>();
         dynamic boot = enemy.AddComponent<T>();
         (boot.toaDo, boot.maxX, boot.speed, boot.gun) = (new[] { x, 0.5f, 0f }, 2, 1, enemy);
         boot.dan = Shot<AttackHit>(name + " shot", 20);

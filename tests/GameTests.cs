@@ -118,19 +118,23 @@ public class GameTests
     }
 
     [Fact]
-    public void EnemyDiesAndStaysHidden()
+    public void EnemyDiesHidesAndRespawns()
     {
         Play("150");
-        level.boot.GetComponent<SetHp>().AddDame(30);
+        var hp = level.boot.GetComponent<SetHp>();
+        hp.AddDame(30);
         Play("90");
         var x = level.boot.transform.position.x;
         Play("5");
         Assert.Equal(x, level.boot.transform.position.x);
-        Assert.True(level.boot.activeSelf);
+        Assert.NotNull(Seen(level.boot));
         Play("10");
-        Assert.False(level.boot.activeSelf);
-        Play("600");
-        Assert.False(level.boot.activeSelf);
+        Assert.Null(Seen(level.boot));
+        Play("395");
+        Assert.Null(Seen(level.boot));
+        Play("1");
+        Assert.Contains("Boot (0.02, 0.51, 0.00) right Speed=1 Die=False", Seen(level.boot));
+        Assert.Equal(30, hp.Hp);
     }
 
     [Fact]
@@ -143,6 +147,10 @@ public class GameTests
         Assert.Equal(0, Count("Boot2 shot"));
         Play("50");
         Assert.NotEqual(8, level.boot2.transform.position.x);
+        level.boot2.GetComponent<SetHp>().AddDame(30);
+        Play("501");
+        Assert.StartsWith("Boot2 (8.00, 0.50, 0.00) right", Seen(level.boot2));
+        Assert.Contains("Die=False", Seen(level.boot2));
     }
 
     [Fact]

@@ -42,7 +42,7 @@ public class Boot2Controller : MonoBehaviour
                 hoiSinh -= Time.deltaTime;
                 if(hoiSinh <8 && hoiSinh >7.5)
                 {
-                    this.gameObject.SetActive(false);
+                    GetComponent<SpriteRenderer>().enabled = myBody.simulated = false;
                 }
                 
                 return;
@@ -51,7 +51,7 @@ public class Boot2Controller : MonoBehaviour
             {
                 hoiSinh = 10;
                 myAnim.SetBool("Die", false);
-                this.gameObject.SetActive(true);
+                GetComponent<SpriteRenderer>().enabled = myBody.simulated = true;
 
                 faceRight = true;
                 attack = false;

@@ -39,13 +39,13 @@ public class BootController : MonoBehaviour
                 hoiSinh -= Time.deltaTime;
                 if(hoiSinh <8 && hoiSinh >7.5)
                 {
-                    this.gameObject.SetActive(false);
+                    GetComponent<SpriteRenderer>().enabled = myBody.simulated = false;
                 }
                 return;}
             else{
                 hoiSinh =10;
                 myAnim.SetBool("Die", false);
-                this.gameObject.SetActive(true);
+                GetComponent<SpriteRenderer>().enabled = myBody.simulated = true;
 
                 faceRight = true;
                 attack = false;

@@ -46,7 +46,7 @@ namespace UnityEngine
             foreach (var o in live)
                 foreach (var c in o.components.ToList())
                     if (c.started) Send(c, "Update");
-            Physics(objects.Where(o => o.activeSelf).ToList());
+            Physics(objects.Where(o => o.activeSelf && o.GetComponent<Rigidbody2D>()?.simulated != false).ToList());
             time += Time.deltaTime;
             foreach (var d in doomed.Where(d => d.due <= time + 0.001f).ToList())
             {
@@ -58,7 +58,8 @@ namespace UnityEngine
         }
 
         // Bodies fall and land on solid boxes without a body; a new touch sends OnTriggerEnter2D when
-        // either box is a trigger, else OnCollisionEnter2D. Bodies are not pushed apart.
+        // either box is a trigger, else OnCollisionEnter2D. Bodies are not pushed apart. An object whose
+        // body is not simulated is left out, boxes and all.
         static void Physics(List<GameObject> live)
         {
             var boxes = live.SelectMany(o => o.components.OfType<BoxCollider2D>()).ToList();
@@ -111,8 +112,9 @@ namespace UnityEngine
             Math.Abs(a.transform.position.x - b.transform.position.x) <= (a.size.x + b.size.x) / 2 + 0.02f
             && Math.Abs(a.transform.position.y - b.transform.position.y) <= (a.size.y + b.size.y) / 2 + 0.02f;
 
-        // The stand-in renderer: name, position, facing, animator parameters, slider value.
-        public static IEnumerable<string> Render() => objects.Where(o => o.activeSelf).Select(o =>
+        // The stand-in renderer, for active objects whose sprite is not turned off: name, position,
+        // facing, animator parameters, slider value.
+        public static IEnumerable<string> Render() => objects.Where(o => o.activeSelf && o.GetComponent<SpriteRenderer>()?.enabled != false).Select(o =>
         {
             var p = o.transform.position;
             var line = FormattableString.Invariant($"{o.name} ({p.x:0.00}, {p.y:0.00}, {p.z:0.00}) {(o.transform.localScale.x < 0 ? "left" : "right")}");

@@ -35,6 +35,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         internal Vector2 velocity;
+        public bool simulated = true;
         public void AddForce(Vector2 force) { velocity.x += force.x * Time.deltaTime; velocity.y += force.y * Time.deltaTime; }
     }
 
@@ -45,6 +46,11 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetInteger(string name, int value) => parameters[name] = value;
+    }
+
+    public class SpriteRenderer : Component
+    {
+        public bool enabled = true;
     }
 
     public class Collider2D : Component
