@@ -12,7 +12,7 @@ public class Boot2Controller : MonoBehaviour
     public float[] toaDo = new float[3]; // Toa do khoi tao
     public float maxX; // Diem dung
     private bool attack;
-    public GameObject gun;//víi tri cña súng
+    public GameObject gun;//vi tri cua sung
     public GameObject dan;
     private float hoiSinh = 10;
     private bool tinhDay; 

@@ -12,7 +12,7 @@ public class BootController : MonoBehaviour
     public float[] toaDo = new float[3]; // Toa do khoi tao
     public float maxX; // Diem dung
     private bool attack;
-    public GameObject gun;//víi tri cña súng
+    public GameObject gun;//vi tri cua sung
     public GameObject dan;
     private float hoiSinh = 10;
     void Start()

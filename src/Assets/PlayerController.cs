@@ -13,7 +13,7 @@ public class PlayerController : MonoBehaviour
     private float[] listSkill = {1, 2, 2}; //3 ky nang
     private float[] m_listSkill = new float[3];
     private float[] listTimeHieuUng = {0.7f, 1.6f, 1.5f};
-    public GameObject[] gun = new GameObject[3];//víi tri cña súng
+    public GameObject[] gun = new GameObject[3];//vi tri cua sung
     public GameObject[] dan = new GameObject[3];
 
     private float hoiSinh = 2;
