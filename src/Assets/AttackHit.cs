@@ -22,7 +22,7 @@ public class AttackHit : MonoBehaviour {
     {
         if (other.gameObject.tag == "Player")
         {
-            Instantiate(effect, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+            Instantiate(effect, transform.position, Quaternion.identity);
             Destroy(this.gameObject);
             other.gameObject.GetComponent<SetHPPlayer>().AddDame(dame);
         }
@@ -32,7 +32,7 @@ public class AttackHit : MonoBehaviour {
     {
         if (col.gameObject.CompareTag("Player"))
         {
-            Instantiate(effect, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+            Instantiate(effect, transform.position, Quaternion.identity);
             col.gameObject.GetComponent<SetHPPlayer>().AddDame(dame);
         }
     }

@@ -22,7 +22,7 @@ public class AttackHitPlayer : MonoBehaviour {
     {
         if (other.gameObject.tag == "Finish")
         {
-            Instantiate(effect, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+            Instantiate(effect, transform.position, Quaternion.identity);
            
             other.gameObject.GetComponent<SetHp>().AddDame(dame);
         }
@@ -32,7 +32,7 @@ public class AttackHitPlayer : MonoBehaviour {
     {
         if (col.gameObject.CompareTag("Finish"))
         {
-            Instantiate(effect, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+            Instantiate(effect, transform.position, Quaternion.identity);
             col.gameObject.GetComponent<SetHp>().AddDame(dame);
         }
     }

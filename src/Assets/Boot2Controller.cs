@@ -120,7 +120,7 @@ public class Boot2Controller : MonoBehaviour
                 myAnim.SetBool("Attack", true);
                 attack = true;
                 m_timeSkill = timeSkill;
-                Instantiate(dan, new Vector3(gun.transform.position.x + a, gun.transform.position.y, gun.transform.position.z), Quaternion.Euler(new Vector3(0,0,0)));
+                Instantiate(dan, new Vector3(gun.transform.position.x + a, gun.transform.position.y, gun.transform.position.z), Quaternion.identity);
             }
         }
     }

@@ -148,7 +148,7 @@ public class PlayerController : MonoBehaviour
             attack = number + 1;
             float faceSkill = faceRight ? 0.5f : -0.5f;
             Instantiate(dan[attack-1],
-                new Vector3(transform.position.x + faceSkill, transform.position.y, transform.position.z), Quaternion.Euler(new Vector3(0,0,0)));
+                new Vector3(transform.position.x + faceSkill, transform.position.y, transform.position.z), Quaternion.identity);
             level = level + 0.2f;
             Debug.Log(level);
         }

@@ -28,7 +28,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public static Quaternion Euler(Vector3 euler) => new Quaternion();
+        public static Quaternion identity => new Quaternion();
     }
 
     // Mass 1: a force pushes once, for one 0.02 s frame.
