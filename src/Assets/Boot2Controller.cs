@@ -59,8 +59,8 @@ public class Boot2Controller : MonoBehaviour
                 tinhDay = false;
                 myAnim.SetBool("Tinh", false);
                 transform.position = new Vector3(toaDo[0], toaDo[1], toaDo[2]);
-                SetHp component = GetComponent<SetHp>();
-                component.Hp = component.maxHP;
+                SetHp myHp = GetComponent<SetHp>();
+                myHp.Hp = myHp.maxHP;
 
             }
         }
@@ -102,7 +102,7 @@ public class Boot2Controller : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D col)
     {
-        float a = 0.5f;
+        float faceDan = 0.5f;
         if (col.gameObject.CompareTag("Player"))
         {
             if (!tinhDay)
@@ -113,14 +113,14 @@ public class Boot2Controller : MonoBehaviour
             }
             if (!faceRight)
             {
-                a = -0.5f;
+                faceDan = -0.5f;
             }
             if (m_timeSkill <= 0)
             {
                 myAnim.SetBool("Attack", true);
                 attack = true;
                 m_timeSkill = timeSkill;
-                Instantiate(dan, new Vector3(gun.transform.position.x + a, gun.transform.position.y, gun.transform.position.z), Quaternion.identity);
+                Instantiate(dan, new Vector3(gun.transform.position.x + faceDan, gun.transform.position.y, gun.transform.position.z), Quaternion.identity);
             }
         }
     }

@@ -51,8 +51,8 @@ public class BootController : MonoBehaviour
                 attack = false;
                 appear = 2f;
                 transform.position = new Vector3(toaDo[0],toaDo[1], toaDo[2]);
-                SetHp component = GetComponent<SetHp>();
-                component.Hp = component.maxHP;
+                SetHp myHp = GetComponent<SetHp>();
+                myHp.Hp = myHp.maxHP;
                 
             }
         }
@@ -91,19 +91,19 @@ public class BootController : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D col)
     {
-        float a = 0.5f;
+        float faceDan = 0.5f;
         if(col.gameObject.CompareTag("Player"))
         {
             if(!faceRight)
             {
-                a = -0.5f;
+                faceDan = -0.5f;
             }
             if(m_timeSkill <= 0)
             {
                 myAnim.SetBool("Attack",true);
                 attack = true;
                 m_timeSkill = timeSkill;
-                Instantiate(dan,new Vector3(gun.transform.position.x +a,gun.transform.position.y,gun.transform.position.z),Quaternion.identity);
+                Instantiate(dan,new Vector3(gun.transform.position.x +faceDan,gun.transform.position.y,gun.transform.position.z),Quaternion.identity);
             }
         }
     }

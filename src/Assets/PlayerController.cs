@@ -50,8 +50,8 @@ public class PlayerController : MonoBehaviour
                 touchTheGround = true;
                 this.transform.localScale = new Vector3(Mathf.Abs(transform.localScale.x), transform.localScale.y, transform.localScale.z);
                 transform.position = new Vector3(-10f, 1.5f, 0f);
-                SetHPPlayer component = GetComponent<SetHPPlayer>();
-                component.Hp = component.maxHP;
+                SetHPPlayer myHp = GetComponent<SetHPPlayer>();
+                myHp.Hp = myHp.maxHP;
                 
             }
         }
