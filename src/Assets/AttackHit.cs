@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class AttackHit : MonoBehaviour {
     public float dame;
-    private BootController myPC;
+    private BootController myBoot;
     public GameObject effect;
 	// Use this for initialization
 	void Awake () {
-        myPC = GetComponentInParent<BootController>();
+        myBoot = GetComponentInParent<BootController>();
     }
     
     // Use this for initialization
