@@ -7,7 +7,7 @@ using Xunit;
 // The engine stand-in keeps one scene, clock and input for the whole process.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/JOBS.md, then the rules they rest on, each on a fresh level played as the
+// One test for each thing the scripts do, then the rules they rest on, each on a fresh level played as the
 // example plays it.
 public class GameTests
 {
