@@ -26,7 +26,7 @@ public class Level
         controller.toa_do_nv = new[] { -8f, 0.5f, 0f };
         controller.aus = player.AddComponent<AudioSource>();
         controller.nhac = new[] { "start", "run", "jump", "attack" }.Select(n => new AudioClip { name = n }).ToArray();
-        for (int i = 0; i < 3; i++) controller.dan[i] = Shot<AttackHitPlayer>("Player shot " + i, 10 * (i + 1));
+        for (int i = 0; i < controller.dan.Length; i++) controller.dan[i] = Shot<AttackHitPlayer>("Player shot " + i, 10 * (i + 1));
         var hp = player.AddComponent<SetHPPlayer>();
         hp.maxHP = 100;
         hp.player = hpBar.AddComponent<Slider>();
@@ -50,7 +50,7 @@ public class Level
         background = new GameObject("Background");
         var hien = background.AddComponent<Hien>();
         hien.camera = camera;
-        for (int i = 0; i < 13; i++) hien.doi_tuong[i] = new GameObject("Scenery " + i);
+        for (int i = 0; i < hien.doi_tuong.Length; i++) hien.doi_tuong[i] = new GameObject("Scenery " + i);
     }
 
     static GameObject Box(string name, string tag, float x, float y, float width, float height, bool trigger, bool prefab = false)
