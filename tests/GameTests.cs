@@ -7,8 +7,8 @@ using Xunit;
 // The engine stand-in keeps one scene, clock and input for the whole process.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test for each thing the scripts do, then the rules they rest on, each on a fresh level played as the
-// example plays it.
+// One test for each thing the scripts do, then the rules they rest on, each on a fresh level played
+// as the example plays it.
 public class GameTests
 {
     readonly Level level = new Level();
